@@ -1,6 +1,5 @@
 using System;
 using SySal;
-using SySal.Management;
 using SySal.Scanning;
 using SySal.Tracking;
 using SySal.Scanning.Plate.IO.OPERA;
