@@ -43,10 +43,8 @@ namespace tlg2txt
                 for (int i = 0; i < z.Length; i++)
                 {
                     SySal.Tracking.MIPEmulsionTrackInfo tki = z[i].Info;
-                    // The casts assume each linked track's Top and Bottom are MIPEmulsionTrack;
-                    // any other type throws InvalidCastException and the run returns -1.
-                    SySal.Tracking.MIPEmulsionTrackInfo tkit = ((MIPEmulsionTrack)z[i].Top).Info;
-                    SySal.Tracking.MIPEmulsionTrackInfo tkib = ((MIPEmulsionTrack)z[i].Bottom).Info;
+                    SySal.Tracking.MIPEmulsionTrackInfo tkit = z[i].Top.Info;
+                    SySal.Tracking.MIPEmulsionTrackInfo tkib = z[i].Bottom.Info;
                     // Each line has 19 fields: index, then X, Y (F1), slope X, Y (F4), count and
                     // sigma (F3) for the combined, top and bottom tracks in that order.
                     string s = i.ToString() + " " +
