@@ -1,7 +1,6 @@
 using System;
 using SySal;
 using SySal.Scanning;
-using SySal.Tracking;
 using SySal.Scanning.Plate.IO.OPERA;
 
 namespace tlg2txt
